@@ -13,6 +13,7 @@
         // Builds the controls declared in MainWindow.xaml; named elements are usable only after
         // this call.
         InitializeComponent();
+        DataContext = new MainWindowViewModel();
       }
     }
   }

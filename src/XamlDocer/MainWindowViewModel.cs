@@ -831,6 +831,8 @@ namespace XamlDocer
         /// <param name="o">Parameter object.</param>
         private void ActionareaMemberDetailPages_Action(object o)
         {
+            if (MemberDetailPagesText.Contains("skip")) MemberDetailPagesText = MemberDetailPagesText.Replace("skip", "create");
+            else MemberDetailPagesText = MemberDetailPagesText.Replace("create", "skip");
         }
 
         /// <summary>
@@ -1181,7 +1183,7 @@ namespace XamlDocer
                                     foreach (var evi in type.GetEvents(flags))
                                     {
                                         string eventSignature = evi.Name.Replace("System.", "");
-                                        eventSignature = TypeMemberDocerNode.ToDisplayFriendlyName(eventSignature, true).Replace("&", " ByRef");
+                                        eventSignature = TypeMemberDocerNode.ToDisplayFriendlyName(eventSignature, false).Replace("&", " ByRef");
                                         TypeMemberDocerNode eventDockerNode = docerNodeType.FindOrCreateTypeMember(eventSignature, TypeMemberDocerNodeType.Event);
                                         eventDockerNode.BindingFlags = flags;
                                         eventDockerNode.Attributes = evi.Attributes.ToString();

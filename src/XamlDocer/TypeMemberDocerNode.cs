@@ -238,6 +238,25 @@
       // Slashes, backslashes and colons are replaced by a tilde; constructors are named after the given creator name.
       return(Name.Replace("/", "~").Replace("\\", "~").Replace(":", "~").Replace("#ctor", creatorName));
       }
+      /// <summary>
+      /// Gets the qualifying part of the declaring type, up to and including its last dot, e.g.
+      /// "Demo.Math." for "Demo.Math.Calculator"; "" when it has none.
+      /// </summary>
+      /// <returns>The qualifying part of the declaring type.</returns>
+      public string WriteBreadcrumb()
+      {
+      if (DeclaringType == null) return("");
+      return(DeclaringType.Substring(0, DeclaringType.LastIndexOf('.') + 1));
+      }
+      /// <summary>
+      /// Gets the visibility as text: "public" or "non-public", followed by " static" for a static
+      /// member, e.g. "public static".
+      /// </summary>
+      /// <returns>The visibility text.</returns>
+      public string BindingFlagsToDisplayString()
+      {
+      return((IsExported ? "public" : "non-public") + ((BindingFlags & BindingFlags.Static) == BindingFlags.Static ? " static" : ""));
+      }
       #endregion
     } // end of class TypeMemberDocerNode
   }
