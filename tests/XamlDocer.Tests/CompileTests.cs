@@ -30,15 +30,19 @@ namespace XamlDocer.Tests
         }
 
         [Fact]
-        public void CompileWritesIndexWelcomeTypeAndMemberPagesAndIcons()
+        public void CompileWritesIndexWelcomeTypeAndMemberPagesAndIconsWithTheDocumentationMerged()
         {
-            string folder = Compile(new MainWindowViewModel());
+            var viewModel = new MainWindowViewModel();
+            string folder = Compile(viewModel);
 
             Assert.Contains("href=\"./members/Demo.Math.Calculator.html\"", File.ReadAllText(Path.Combine(folder, "_index.html")));
             Assert.Contains("SampleLibrary.dll", Page(folder, "welcome"));
             string typePage = Page(folder, "Demo.Math.Calculator");
             Assert.Contains("Adds numbers and keeps a running total.", typePage);
             Assert.Contains("Not thread safe.", typePage);
+            Assert.Contains("Raised when the total passes", typePage);
+            Assert.Contains("Raised when the total passes", Page(folder, "Demo.Math.Calculator.Overflow"));
+            Assert.DoesNotContain("Unable to find", viewModel.Output);
             string methodPage = Page(folder, "Demo.Math.Calculator.Add(Int32, Int32)");
             Assert.Contains("<b>Visibility:</b> public</p>", methodPage);
             Assert.Contains("<i>Demo.Math.<span class=\"code\">Calculator</span>", methodPage);
@@ -57,17 +61,6 @@ namespace XamlDocer.Tests
 
             Assert.Equal("Unable to determine output path. Canceled.", viewModel.StatusText);
             Assert.False(File.Exists("_index.html"));
-        }
-
-        [Fact]
-        public void CompileMergesEventDocumentation()
-        {
-            var viewModel = new MainWindowViewModel();
-            string folder = Compile(viewModel);
-
-            Assert.DoesNotContain("Unable to find event", viewModel.Output);
-            Assert.Contains("Raised when the total passes", Page(folder, "Demo.Math.Calculator"));
-            Assert.Contains("Raised when the total passes", Page(folder, "Demo.Math.Calculator.Overflow"));
         }
 
         [Fact]

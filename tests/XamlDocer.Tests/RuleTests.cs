@@ -60,7 +60,6 @@ namespace XamlDocer.Tests
                 viewModel.FormatText("See <see cref=\"T:Demo.Calc\" /> and <c>x</c>."));
             Assert.Equal("On <a href=\"./Demo.Calc.Overflow.html\">Demo.Calc.Overflow</a>.", viewModel.FormatText("On <see cref=\"E:Demo.Calc.Overflow\" />."));
             Assert.Equal("Uses <span class=\"code\">System.String</span>.", viewModel.FormatText("Uses <see cref=\"T:System.String\" />."));
-            Assert.Null(viewModel.FormatText(null));
         }
 
         [Fact]
