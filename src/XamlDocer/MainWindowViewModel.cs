@@ -1638,7 +1638,7 @@ namespace XamlDocer
                         if (nBlanks < mBlanks) mBlanks = nBlanks;
                     }
                     newText = "";
-                    if (mBlanks > 0)
+                    if (mBlanks >= 0)
                     {
                         for (int o = 0; o < rows.Length; o++)
                         {
@@ -2094,10 +2094,10 @@ namespace XamlDocer
                                 {
                                     if (tm.IsExported == true || _showNonPublicMethods == true)
                                     {
-                                        // Any name containing "ctor" counts as a constructor,
-                                        // which also matches "#ctor" and "#cctor".
-                                        if ((tm.Name != null && (tm.Name.Contains("#ctor") || tm.Name.Contains("ctor"))) ||
-                                            (tm.Name != null && (tm.Name.Contains("#cctor") || tm.Name.Contains("cctor"))))
+                                        // Constructor names only: "#ctor(...)" and the static
+                                        // constructor "cctor()".
+                                        if ((tm.Name != null && tm.Name.Contains("#ctor")) ||
+                                            (tm.Name != null && (tm.Name.Contains("#cctor") || tm.Name.StartsWith("cctor("))))
                                         {
                                             // Member page names combine the type's safe file name
                                             // and the member's safe name, e.g.
@@ -2167,7 +2167,7 @@ namespace XamlDocer
                                             (
                                                   tm,
                                                   outputFolderPath + "members" + Path.DirectorySeparatorChar + outputFilePathAndName,
-                                                  "Constructor",
+                                                  "Property",
                                                   typeDN.Name,
                                                   displayNamespace,
                                                   assemblyNode
@@ -2190,10 +2190,10 @@ namespace XamlDocer
                                 {
                                     if (tm.IsExported == true || _showNonPublicMethods == true)
                                     {
-                                        // Constructors were listed in their own table, so they are
-                                        // skipped here by the same name test.
-                                        if ((tm.Name != null && (tm.Name.Contains("#ctor") || tm.Name.Contains("ctor"))) ||
-                                            (tm.Name != null && (tm.Name.Contains("#cctor") || tm.Name.Contains("cctor")))) continue;
+                                        // Constructors ("#ctor(...)", "cctor()") were listed in
+                                        // their own table, so they are skipped by the same name test.
+                                        if ((tm.Name != null && tm.Name.Contains("#ctor")) ||
+                                            (tm.Name != null && (tm.Name.Contains("#cctor") || tm.Name.StartsWith("cctor(")))) continue;
                                         string outputFilePathAndName = safeFileName + "." + tm.GetSafeFileName(typeDN.Name) + ".html";
                                         typeImg = "<img title=\"methodImg\" id=\"methodImg\" alt=\"[P]\" src=\"../images/method.gif\">";
                                         if (!string.IsNullOrEmpty(tm.Attributes) && tm.Attributes.ToLower().Contains("static") == true) typeImg = "<img title=\"staticImg\" id=\"staticImg\" alt=\"[S]\" src=\"../images/static.gif\" border=\"0\"></img>" + typeImg;
@@ -2258,7 +2258,7 @@ namespace XamlDocer
                                         (
                                               tm,
                                               outputFolderPath + "members" + Path.DirectorySeparatorChar + outputFilePathAndName,
-                                              "Constructor",
+                                              "Field",
                                               typeDN.Name,
                                               displayNamespace,
                                               assemblyNode
@@ -2296,7 +2296,7 @@ namespace XamlDocer
                                             (
                                                   tm,
                                                   outputFolderPath + "members" + Path.DirectorySeparatorChar + outputFilePathAndName,
-                                                  "Constructor",
+                                                  "Event",
                                                   typeDN.Name,
                                                   displayNamespace,
                                                   assemblyNode
@@ -2389,8 +2389,7 @@ namespace XamlDocer
                     // Start member page
                     typeFile.WriteLine("<html>");
                     typeFile.WriteLine("  <header>");
-                    // The title carries the member kind given by the caller; properties, fields
-                    // and events are also passed "Constructor".
+                    // The title carries the member kind given by the caller.
                     typeFile.WriteLine("    <title>" + tm.Name + " (" + typeDescription + " for " + dockerNodeName + ")" + " - auto generated HTML help for .NET/MONO library</title>");
                     typeFile.WriteLine(HtmlStyle());
                     typeFile.WriteLine("  </header>");

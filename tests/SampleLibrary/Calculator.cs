@@ -49,6 +49,15 @@ namespace Demo.Math
             Total += left + right;
             return left + right;
         }
+
+        /// <summary>
+        /// Multiplies the total by a factor.
+        /// </summary>
+        /// <param name="factor">The factor.</param>
+        public void ScaleByFactor(int factor)
+        {
+            Total *= factor;
+        }
     }
 
     /// <summary>

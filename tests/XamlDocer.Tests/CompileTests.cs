@@ -43,6 +43,12 @@ namespace XamlDocer.Tests
             Assert.Contains("Raised when the total passes", typePage);
             Assert.Contains("Raised when the total passes", Page(folder, "Demo.Math.Calculator.Overflow"));
             Assert.DoesNotContain("Unable to find", viewModel.Output);
+            int constructors = typePage.IndexOf("<h4>Constructors</h4>"), properties = typePage.IndexOf("<h4>Properties</h4>");
+            Assert.DoesNotContain("ScaleByFactor(Int32)", typePage.Substring(constructors, properties - constructors));
+            Assert.Contains("ScaleByFactor(Int32)", typePage.Substring(typePage.IndexOf("<h4>Methods</h4>")));
+            Assert.Contains("Property: Total</font>", Page(folder, "Demo.Math.Calculator.Total"));
+            Assert.Contains("Field: Limit</font>", Page(folder, "Demo.Math.Calculator.Limit"));
+            Assert.Contains("Event: Overflow</font>", Page(folder, "Demo.Math.Calculator.Overflow"));
             string methodPage = Page(folder, "Demo.Math.Calculator.Add(Int32, Int32)");
             Assert.Contains("<b>Visibility:</b> public</p>", methodPage);
             Assert.Contains("<i>Demo.Math.<span class=\"code\">Calculator</span>", methodPage);

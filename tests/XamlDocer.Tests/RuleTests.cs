@@ -70,6 +70,9 @@ namespace XamlDocer.Tests
 
             Assert.Equal("int a = 1;&nbsp; Run(a);", viewModel.ExtractCode(ref text));
             Assert.Equal("Call it:", text);
+            string oneLine = "Call it:<code>Run(a);</code>";
+            Assert.Equal("Run(a);", viewModel.ExtractCode(ref oneLine));
+            Assert.Equal("Call it:", oneLine);
             string prose = "No code.";
             Assert.Equal("", viewModel.ExtractCode(ref prose));
             Assert.Equal("No code.", prose);
