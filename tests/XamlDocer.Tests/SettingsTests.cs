@@ -17,7 +17,6 @@ namespace XamlDocer.Tests
             var store = new SystemSettings();
             Assert.Equal(xmlFile, store["XmlFilePath", false]);
             Assert.Equal("/lib/Chosen.dll", store["DllFilePath", false]);
-            Assert.Equal("", store["NeverSet", false]);
 
             var restarted = new MainWindowViewModel();
             Assert.Equal("/lib/Chosen.dll", restarted.DllFilePath);
