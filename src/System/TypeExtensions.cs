@@ -20,7 +20,7 @@
   {
     public static string AttributeValue(this XmlNode source, string name, string fallbackValue)
     {
-      if (source == null) return fallbackValue;
+      if (source == null || source.Attributes == null) return fallbackValue;
       return source.Attributes[name] != null ? source.Attributes[name].Value : fallbackValue;
     }
     /// <summary>

@@ -359,7 +359,7 @@
         {
           if (pathParts.Length == 1 && node.NodeType == nodeType) return (node);
           else
-            return (node.FindOrCreateDocerNode(remainingPath.Replace(pathParts[0]+".", ""), nodeType));
+            return (node.FindOrCreateDocerNode(remainingPath.Substring(remainingPath.IndexOf('.')+1), nodeType));
         }
       }
       // Did not find the entry; create one
@@ -368,7 +368,7 @@
       newChildTypeNode.ParentType = this;
       this.ChildTypes.Add(newChildTypeNode);
       if (pathParts.Length == 1) return (newChildTypeNode);
-      else return(newChildTypeNode.FindOrCreateDocerNode(remainingPath.Replace(pathParts[0]+".", ""), nodeType));
+      else return(newChildTypeNode.FindOrCreateDocerNode(remainingPath.Substring(remainingPath.IndexOf('.')+1), nodeType));
       }
 
       /// <summary>
@@ -387,7 +387,7 @@
         {
           if (pathParts.Length == 1) return (node);
           else
-            return (node.FindTypeDocerNode(remainingPath.Replace(pathParts[0]+".", "")));
+            return (node.FindTypeDocerNode(remainingPath.Substring(remainingPath.IndexOf('.')+1)));
         }
       }
       // Did not find the type entry

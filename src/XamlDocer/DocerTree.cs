@@ -87,7 +87,7 @@
         {
           if (qualifierParts.Length == 1 && rootNode.NodeType == nodeType) return (rootNode);
           else
-            return (rootNode.FindOrCreateDocerNode(qualifiedName.Replace(qualifierParts[0]+".", ""), nodeType));
+            return (rootNode.FindOrCreateDocerNode(qualifiedName.Substring(qualifiedName.IndexOf('.')+1), nodeType));
         }
       }
       // Did not find the entry; create one
@@ -96,7 +96,7 @@
       // e.g. "A.B.C" as Type gives namespace A, namespace B and type C.
       RootNodes.Add(newRootNode);
       if (qualifierParts.Length == 1) return (newRootNode);
-      else return(newRootNode.FindOrCreateDocerNode(qualifiedName.Replace(qualifierParts[0]+".", ""), nodeType));
+      else return(newRootNode.FindOrCreateDocerNode(qualifiedName.Substring(qualifiedName.IndexOf('.')+1), nodeType));
       }
       /// <summary>
       /// Lookup only, never adds nodes. The kind is checked only when a one-part name matches a
@@ -116,7 +116,7 @@
         {
           if (qualifierParts.Length == 1 && rootNode.NodeType == nodeType) return (rootNode);
           else
-            return (rootNode.FindTypeDocerNode(type.Replace(qualifierParts[0]+".", "")));
+            return (rootNode.FindTypeDocerNode(type.Substring(type.IndexOf('.')+1)));
         }
       }
       // Did not find the entry

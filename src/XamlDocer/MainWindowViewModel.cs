@@ -653,9 +653,9 @@ namespace XamlDocer
                 if (System.IO.File.Exists(this.DllFilePath))
                 {
                     EnableCompile = true;
-                    // The documentation file is guessed by replacing ".dll" with ".xml". It is
-                    // taken only when that file exists; otherwise the previous XML path is kept.
-                    string xmlFile = this.DllFilePath.Replace(".dll", ".xml");
+                    // The documentation file is guessed by changing the DLL's extension to ".xml". It
+                    // is taken only when that file exists; otherwise the previous XML path is kept.
+                    string xmlFile = Path.ChangeExtension(this.DllFilePath, ".xml");
                     if (System.IO.File.Exists(xmlFile))
                     {
                         this.XmlFilePath = xmlFile;
@@ -894,7 +894,9 @@ namespace XamlDocer
             else _createMemberDetailPages = false;
 
             // Read assembly
-            Assembly assembly = Assembly.LoadFile(DllFilePath);
+            Assembly assembly = null;
+            try { assembly = Assembly.LoadFile(DllFilePath); }
+            catch (Exception exc) when (exc is IOException || exc is BadImageFormatException) { }
             if (assembly == null)
             {
                 StatusText = "Unable to load assembly '" + DllFilePath + "'. Canceled.";
@@ -914,11 +916,9 @@ namespace XamlDocer
             String xmlPath = XmlFilePath;
             XmlDocument xmlDocument = new XmlDocument();
             if (!string.IsNullOrEmpty(xmlPath) && File.Exists(xmlPath)) xmlDocument.Load(xmlPath);
-            // The root element is taken as the second child node, which holds when the
-            // documentation file starts with an XML declaration: "<?xml ...?>" is node 0 and
-            // "<doc>" is node 1. If the file was not loaded, or has no declaration, this is null
-            // or another node, and the XML pass is skipped below.
-            XmlNode doxygen = xmlDocument.ChildNodes[1];
+            // The root element, whether or not the file starts with an XML declaration. If the
+            // file was not loaded, this is null and the XML pass is skipped below.
+            XmlNode doxygen = xmlDocument.DocumentElement;
             XmlNode assemblyNode = null;
             XmlNode membersNode = null;
             if (doxygen != null)
@@ -1517,7 +1517,7 @@ namespace XamlDocer
             code = code.Replace(" for(", " <font color=\"blue\">for</font>(").Replace(" do(", " <font color=\"blue\">do</font>(");
             code = code.Replace(" if ", " <font color=\"blue\">if</font> ").Replace(" else ", " <font color=\"blue\">else</font> ");
             code = code.Replace(" if(", " <font color=\"blue\">if</font>(").Replace(" elseif ", " <font color=\"blue\">elseif</font> ");
-            code = code.Replace(" endfor ", " <font color=\"blue\">endfor</font>(").Replace(" endfor", " <font color=\"blue\">endfor</font>");
+            code = code.Replace(" endfor ", " <font color=\"blue\">endfor</font> ").Replace(" endfor", " <font color=\"blue\">endfor</font>");
 
             // These replacements cover code that has already passed through ExtractCode, where
             // blanks were turned into &nbsp;.
@@ -2487,8 +2487,10 @@ namespace XamlDocer
                     // End member page
                 }
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                if (!string.IsNullOrEmpty(Output)) Output += "\nERROR " + exc.Message + "\n" + exc.StackTrace;
+                else Output = "ERROR " + exc.Message + "\n" + exc.StackTrace;
             }
         }
 

@@ -125,7 +125,7 @@
           if (periodIndex > 0 && periodIndex < combinedTypes[combinedIndex].Length-1) combinedTypes[combinedIndex] = combinedTypes[combinedIndex].Substring(periodIndex+1);
         }
         // Glue together without changing data
-        memberParameters[index] = combinedTypes[0] + "{" + combinedTypes[1];
+        memberParameters[index] = string.Join("{", combinedTypes);
         }
         int periodIndex2 = memberParameters[index].LastIndexOf('.');
         // A dot at the very start or end leaves the text as it is.
@@ -173,7 +173,7 @@
     Replace(",`0", ",&lt;T&gt;").Replace(",`1", ",&lt;T&gt;").Replace(",`2", ",&lt;T&gt;").Replace(",`3", ",&lt;T&gt;")
     .Replace(",`4", ",&lt;T&gt;").Replace(",`5", ",&lt;T&gt;");
     // Item[] methods as indexers
-      if (memberName.Contains("Item("))  memberName = memberName.Replace("Item(", "Item[").Replace(")", "]");
+      if (memberName.StartsWith("Item("))  memberName = memberName.Replace("Item(", "Item[").Replace(")", "]");
       else // Make properties and fields look alike; makes easier search
       if (ensureParentheses && !memberName.EndsWith(")"))
         memberName += "()";

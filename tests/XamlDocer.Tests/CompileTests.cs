@@ -59,7 +59,7 @@ namespace XamlDocer.Tests
         }
 
         [Fact]
-        public void CompileWithDllPathWithoutFolderCancelsAndWritesNothing()
+        public void CompileWithoutAFolderOrALoadableDllCancelsAndWritesNothing()
         {
             var viewModel = new MainWindowViewModel();
             viewModel.DllFilePath = "SampleLibrary.dll";
@@ -67,6 +67,14 @@ namespace XamlDocer.Tests
 
             Assert.Equal("Unable to determine output path. Canceled.", viewModel.StatusText);
             Assert.False(File.Exists("_index.html"));
+
+            foreach (string dll in new[] { "Missing.dll", "SampleLibrary.xml" })
+            {
+                viewModel.DllFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll);
+                viewModel.ActionareaCompile_Command.Execute(null);
+                Assert.Equal("Unable to load assembly '" + viewModel.DllFilePath + "'. Canceled.", viewModel.StatusText);
+            }
+            Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "_index.html")));
         }
 
         [Fact]

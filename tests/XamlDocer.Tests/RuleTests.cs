@@ -20,6 +20,14 @@ namespace XamlDocer.Tests
             Assert.Same(assembly.ChildTypes[0], tree.FindDocerNode("Demo", DocerNodeType.Namespace));
             Assert.Null(tree.FindDocerNode("Demo.Physics.Engine", DocerNodeType.Type));
             Assert.Single(tree.RootNodes);
+            DocerNode repeated = assembly.FindOrCreateTypeDocerNode("Demo.MathDemo.Calc");
+            Assert.Equal("Sample.Library.dll.Demo.MathDemo.Calc", repeated.FullName);
+            Assert.Same(repeated, tree.FindDocerNode("Demo.MathDemo.Calc", DocerNodeType.Type));
+            var plainTree = new DocerTree();
+            DocerNode plain = plainTree.FindOrCreateDocerNode("Demo.MathDemo.Calc", DocerNodeType.Type);
+            Assert.Equal("Demo.MathDemo.Calc", plain.FullName);
+            Assert.Same(plain, plainTree.FindOrCreateDocerNode("Demo.MathDemo.Calc", DocerNodeType.Type));
+            Assert.Same(plain, plainTree.FindDocerNode("Demo.MathDemo.Calc", DocerNodeType.Type));
 
             TypeMemberDocerNode method = tree.FindOrCreateTypeMemberDocerNode("Demo.Math.Calculator.Add(Int32, Int32)", TypeMemberDocerNodeType.Method);
             Assert.Same(method, type.MethodMember[0]);
@@ -42,9 +50,11 @@ namespace XamlDocer.Tests
             Assert.Equal("Demo.Calc.Add(Int32, Int32)", TypeMemberDocerNode.ToDisplayFriendlyName(TypeMemberDocerNode.UnqualifyParameters("Demo.Calc.Add(Int32,Int32)", true), true));
             Assert.Equal("Demo.Calc.Reset()", TypeMemberDocerNode.UnqualifyParameters("Demo.Calc.Reset", true));
             Assert.Equal("Sum(List{Int32})", TypeMemberDocerNode.UnqualifyParameters("Sum(Collections.Generic.List{System.Int32})", true));
+            Assert.Equal("Sum(List{List{Int32}})", TypeMemberDocerNode.UnqualifyParameters("Sum(System.Collections.Generic.List{System.Collections.Generic.List{System.Int32}})", true));
             Assert.Equal("Outer.Inner.Reset()", TypeMemberDocerNode.ToDisplayFriendlyName("Outer+Inner.Reset", true));
             Assert.Equal("Overflow", TypeMemberDocerNode.ToDisplayFriendlyName("Overflow", false));
             Assert.Equal("Calc.Item[Int32]", TypeMemberDocerNode.ToDisplayFriendlyName("Calc.Item(Int32)", true));
+            Assert.Equal("Calc.AddItem(Int32)", TypeMemberDocerNode.ToDisplayFriendlyName("Calc.AddItem(Int32)", true));
             Assert.Equal("Calc.Calc(ref Int32, String)", TypeMemberDocerNode.CalculateDisplayFriendlyName("Calc.#ctor(Int32@,String)", "Calc", false));
         }
 
