@@ -1058,11 +1058,11 @@ namespace XamlDocer
 
                                     foreach (var field in type.GetFields(flags))
                                     {
-                                        TypeMemberDocerNode fieldDockerNode = docerNodeType.FindOrCreateTypeMember(field.Name.Replace("System.", ""), TypeMemberDocerNodeType.Field);
-                                        fieldDockerNode.BindingFlags = flags;
-                                        fieldDockerNode.Attributes = field.Attributes.ToString();
-                                        fieldDockerNode.DataType = field.FieldType.ToString();
-                                        fieldDockerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(field.DeclaringType.ToString()).Replace("&", " ByRef");
+                                        TypeMemberDocerNode fieldDocerNode = docerNodeType.FindOrCreateTypeMember(field.Name.Replace("System.", ""), TypeMemberDocerNodeType.Field);
+                                        fieldDocerNode.BindingFlags = flags;
+                                        fieldDocerNode.Attributes = field.Attributes.ToString();
+                                        fieldDocerNode.DataType = field.FieldType.ToString();
+                                        fieldDocerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(field.DeclaringType.ToString()).Replace("&", " ByRef");
                                     }
                                 }
                                 // Members are sorted by name once all eight passes are done, so
@@ -1085,11 +1085,11 @@ namespace XamlDocer
 
                                     foreach (var property in type.GetProperties(flags))
                                     {
-                                        TypeMemberDocerNode propertyDockerNode = docerNodeType.FindOrCreateTypeMember(property.Name.Replace("System.", ""), TypeMemberDocerNodeType.Property);
-                                        propertyDockerNode.BindingFlags = flags;
-                                        propertyDockerNode.Attributes = property.Attributes.ToString();
-                                        propertyDockerNode.DataType = property.PropertyType.ToString();
-                                        propertyDockerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(property.DeclaringType.ToString()).Replace("&", " ByRef");
+                                        TypeMemberDocerNode propertyDocerNode = docerNodeType.FindOrCreateTypeMember(property.Name.Replace("System.", ""), TypeMemberDocerNodeType.Property);
+                                        propertyDocerNode.BindingFlags = flags;
+                                        propertyDocerNode.Attributes = property.Attributes.ToString();
+                                        propertyDocerNode.DataType = property.PropertyType.ToString();
+                                        propertyDocerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(property.DeclaringType.ToString()).Replace("&", " ByRef");
                                     }
                                 }
                                 docerNodeType.PropertyMember.Sort(delegate (TypeMemberDocerNode d1, TypeMemberDocerNode d2) { return d1.Name.CompareTo(d2.Name); });
@@ -1119,10 +1119,10 @@ namespace XamlDocer
                                         // in the XML documentation file, where constructors appear
                                         // as "M:Type.#ctor(...)".
                                         constructorSignature = TypeMemberDocerNode.ToDisplayFriendlyName(constructorSignature.Replace(".ctor", "#ctor"), true);
-                                        TypeMemberDocerNode constructorDockerNode = docerNodeType.FindOrCreateTypeMember(constructorSignature, TypeMemberDocerNodeType.Method);
-                                        constructorDockerNode.BindingFlags = flags;
-                                        constructorDockerNode.Attributes = ctor.Attributes.ToString();
-                                        constructorDockerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(ctor.DeclaringType.ToString().Replace("+", "."));
+                                        TypeMemberDocerNode constructorDocerNode = docerNodeType.FindOrCreateTypeMember(constructorSignature, TypeMemberDocerNodeType.Method);
+                                        constructorDocerNode.BindingFlags = flags;
+                                        constructorDocerNode.Attributes = ctor.Attributes.ToString();
+                                        constructorDocerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(ctor.DeclaringType.ToString().Replace("+", "."));
                                     }
                                 }
                                 // Constructors and methods share MethodMember; this sort runs
@@ -1157,11 +1157,11 @@ namespace XamlDocer
                                         methodSignature = spaceIdx > 0 ? methodSignature.Substring(spaceIdx + 1) : methodSignature;
                                         methodSignature = TypeMemberDocerNode.UnqualifyParameters(methodSignature, true);
                                         methodSignature = TypeMemberDocerNode.ToDisplayFriendlyName(methodSignature, true).Replace("&", " ByRef");
-                                        TypeMemberDocerNode methodDockerNode = docerNodeType.FindOrCreateTypeMember(methodSignature, TypeMemberDocerNodeType.Method);
-                                        methodDockerNode.BindingFlags = flags;
-                                        methodDockerNode.Attributes = method.Attributes.ToString();
-                                        methodDockerNode.DataType = method.ReturnType.ToString();
-                                        methodDockerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(method.DeclaringType.ToString().Replace("+", "."));
+                                        TypeMemberDocerNode methodDocerNode = docerNodeType.FindOrCreateTypeMember(methodSignature, TypeMemberDocerNodeType.Method);
+                                        methodDocerNode.BindingFlags = flags;
+                                        methodDocerNode.Attributes = method.Attributes.ToString();
+                                        methodDocerNode.DataType = method.ReturnType.ToString();
+                                        methodDocerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(method.DeclaringType.ToString().Replace("+", "."));
                                     }
                                 }
                                 docerNodeType.MethodMember.Sort(delegate (TypeMemberDocerNode d1, TypeMemberDocerNode d2) { return d1.Name.CompareTo(d2.Name); });
@@ -1184,11 +1184,11 @@ namespace XamlDocer
                                     {
                                         string eventSignature = evi.Name.Replace("System.", "");
                                         eventSignature = TypeMemberDocerNode.ToDisplayFriendlyName(eventSignature, false).Replace("&", " ByRef");
-                                        TypeMemberDocerNode eventDockerNode = docerNodeType.FindOrCreateTypeMember(eventSignature, TypeMemberDocerNodeType.Event);
-                                        eventDockerNode.BindingFlags = flags;
-                                        eventDockerNode.Attributes = evi.Attributes.ToString();
-                                        eventDockerNode.DataType = evi.EventHandlerType.ToString();
-                                        eventDockerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(evi.DeclaringType.ToString().Replace("+", "."));
+                                        TypeMemberDocerNode eventDocerNode = docerNodeType.FindOrCreateTypeMember(eventSignature, TypeMemberDocerNodeType.Event);
+                                        eventDocerNode.BindingFlags = flags;
+                                        eventDocerNode.Attributes = evi.Attributes.ToString();
+                                        eventDocerNode.DataType = evi.EventHandlerType.ToString();
+                                        eventDocerNode.DeclaringType = DocerNode.ToDisplayFriendlyTypeName(evi.DeclaringType.ToString().Replace("+", "."));
                                     }
                                 }
                                 docerNodeType.EventMember.Sort(delegate (TypeMemberDocerNode d1, TypeMemberDocerNode d2) { return d1.Name.CompareTo(d2.Name); });
@@ -1577,9 +1577,9 @@ namespace XamlDocer
                 String newpattern = "";
                 // A cref is first looked up as a type after stripping the "T:" and "!:" prefixes.
                 // Only when that fails is it tried as a member, whose kind comes from its prefix.
-                DocerNode dockerTypeNode = DocerTree.Instance.FindDocerNode(oldpattern.Replace("<see cref=\"", "").Replace("\" />", "").Replace("T:", "").Replace("!:", ""), DocerNodeType.Type);
-                TypeMemberDocerNode dockerMemberNode = null;
-                if (dockerTypeNode == null)
+                DocerNode docerTypeNode = DocerTree.Instance.FindDocerNode(oldpattern.Replace("<see cref=\"", "").Replace("\" />", "").Replace("T:", "").Replace("!:", ""), DocerNodeType.Type);
+                TypeMemberDocerNode docerMemberNode = null;
+                if (docerTypeNode == null)
                 {
                     // Field is the fallback kind when the cref carries none of the F:, P:, M: or
                     // E: prefixes.
@@ -1588,11 +1588,11 @@ namespace XamlDocer
                     else if (oldpattern.Contains("P:")) typeMemberNodeType = TypeMemberDocerNodeType.Property;
                     else if (oldpattern.Contains("M:")) typeMemberNodeType = TypeMemberDocerNodeType.Method;
                     else if (oldpattern.Contains("E:")) typeMemberNodeType = TypeMemberDocerNodeType.Event;
-                    dockerMemberNode = DocerTree.Instance.FindTypeMemberDocerNode(oldpattern.Replace("<see cref=\"", "").Replace("\" />", "").Replace("F:", "").Replace("P:", "").Replace("M:", "").Replace("E:", ""), typeMemberNodeType);
+                    docerMemberNode = DocerTree.Instance.FindTypeMemberDocerNode(oldpattern.Replace("<see cref=\"", "").Replace("\" />", "").Replace("F:", "").Replace("P:", "").Replace("M:", "").Replace("E:", ""), typeMemberNodeType);
                 }
-                if (dockerTypeNode != null)
+                if (docerTypeNode != null)
                     newpattern = TypeMemberDocerNode.CalculateDisplayFriendlyName(oldpattern, "Constructor", false).Replace("<see cref=\"", "<a href=\"./" + oldpattern.Replace("<see cref=\"", "").Replace("\" />", "") + ".html\">").Replace("\" />", "</a>");
-                else if (dockerMemberNode != null)
+                else if (docerMemberNode != null)
                     newpattern = TypeMemberDocerNode.CalculateDisplayFriendlyName(oldpattern, "Constructor", false).Replace("<see cref=\"", "<a href=\"./" + oldpattern.Replace("<see cref=\"", "").Replace("\" />", "") + ".html\">").Replace("\" />", "</a>");
                 else newpattern = oldpattern.Replace("<see cref=\"", "<span class=\"code\">").Replace("\" />", "</span>");
                 // Prefixes are stripped from the finished markup so that visible names and link
@@ -2374,7 +2374,7 @@ namespace XamlDocer
             if (typeDN.NodeType == DocerNodeType.Namespace) indexFile.WriteLine("          </div>");
         }
 
-        private void WriteTypeMemberNode(TypeMemberDocerNode tm, String outputFilePathAndName, String typeDescription, String dockerNodeName, String dockerNodeNameSpace, DocerNode assemblyNode)
+        private void WriteTypeMemberNode(TypeMemberDocerNode tm, String outputFilePathAndName, String typeDescription, String docerNodeName, String docerNodeNamespace, DocerNode assemblyNode)
         {
             // The tm guard applies only together with a null assemblyNode.
             if (tm == null) if (assemblyNode == null) return;
@@ -2390,19 +2390,19 @@ namespace XamlDocer
                     typeFile.WriteLine("<html>");
                     typeFile.WriteLine("  <header>");
                     // The title carries the member kind given by the caller.
-                    typeFile.WriteLine("    <title>" + tm.Name + " (" + typeDescription + " for " + dockerNodeName + ")" + " - auto generated HTML help for .NET/MONO library</title>");
+                    typeFile.WriteLine("    <title>" + tm.Name + " (" + typeDescription + " for " + docerNodeName + ")" + " - auto generated HTML help for .NET/MONO library</title>");
                     typeFile.WriteLine(HtmlStyle());
                     typeFile.WriteLine("  </header>");
                     typeFile.WriteLine("  <body>");
                     String typeImg = "<img src=\"../images/method.gif\" border=\"0\"></img> ";
                     if (!string.IsNullOrEmpty(tm.Attributes) && tm.Attributes.ToLower().Contains("static") == true) typeImg = "<img title=\"staticImg\" id=\"staticImg\" alt=\"[S]\" src=\"../images/static.gif\" border=\"0\"></img>" + typeImg;
                     typeFile.WriteLine("    " + typeImg + "<font size=\"+2\">" + typeDescription + ": " + ((tm.Name != null) ? tm.Name : "") + "</font><br/>");
-                    string typePath = tm.WriteBreadcrumb() + "<span class=\"code\">" + dockerNodeName + "</span><br />";
+                    string typePath = tm.WriteBreadcrumb() + "<span class=\"code\">" + docerNodeName + "</span><br />";
                     typeFile.WriteLine("    <font size=\"+0.5\"><i>" + typePath + "</i></font>");
                     typeFile.WriteLine("    <h4>Summary</h4>");
                     string summaryTxt = FormatText(tm.Summary);
                     if (!string.IsNullOrEmpty(summaryTxt)) typeFile.WriteLine("    <p>" + summaryTxt + "</p>"); else typeFile.WriteLine("    <p></p>");
-                    typeFile.WriteLine("    <p><b>Namespace:</b> " + dockerNodeNameSpace + "</p>");
+                    typeFile.WriteLine("    <p><b>Namespace:</b> " + docerNodeNamespace + "</p>");
                     typeFile.WriteLine("    <p><b>Assembly:</b> " + assemblyName + "</p>");
                     // The visibility shown here is the text form of the BindingFlags recorded last
                     // in the reflection pass.
