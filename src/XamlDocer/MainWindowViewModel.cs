@@ -1210,7 +1210,7 @@ namespace XamlDocer
         private void ReadMembers(XmlNode membersNode)
         {
             DocerTree docerTree = DocerTree.Instance;
-            XmlNode cit = null;
+            XmlNode memberElement = null;
 
             try
             {
@@ -1221,11 +1221,11 @@ namespace XamlDocer
                 // For each child node of 'members' node, extract details
                 for (int i = 0; i < membersNode.ChildNodes.Count; i++)
                 {
-                    cit = membersNode.ChildNodes[i];
-                    if (cit != null && cit.Attributes != null && cit.Attributes.Count > 0)
+                    memberElement = membersNode.ChildNodes[i];
+                    if (memberElement != null && memberElement.Attributes != null && memberElement.Attributes.Count > 0)
                     {
                         // Entries without a name attribute are skipped silently.
-                        string name = cit.AttributeValue("name", "");
+                        string name = memberElement.AttributeValue("name", "");
 
                         if (!string.IsNullOrEmpty(name))
                         {
@@ -1235,38 +1235,38 @@ namespace XamlDocer
                                 // pass, so "T:" keys land on the names stored there.
                                 string typeName = DocerNode.ToDisplayFriendlyTypeName(name.Replace("T:", ""));
 
-                                DocerNode docKI;
+                                DocerNode typeDocerNode;
                                 if (typeName.EndsWith("NamespaceDoc"))
                                 {
                                     // Namespace
-                                    DocerNode docKI_ns = docerTree.FindDocerNode(typeName.Replace(".NamespaceDoc", ""), DocerNodeType.Namespace);
-                                    if (docKI_ns != null)
+                                    DocerNode namespaceDocerNode = docerTree.FindDocerNode(typeName.Replace(".NamespaceDoc", ""), DocerNodeType.Namespace);
+                                    if (namespaceDocerNode != null)
                                     {
                                         // Get details
-                                        foreach (XmlNode node in cit)
+                                        foreach (XmlNode node in memberElement)
                                         {
                                             // For code and summary the last element wins; examples
                                             // and remarks accumulate in order.
-                                            if (node.Name == "code") docKI_ns.Code = node.InnerXml;
-                                            if (node.Name == "example") docKI_ns.Examples.Add(node.InnerXml);
-                                            if (node.Name == "summary") docKI_ns.Summary = node.InnerXml;
-                                            if (node.Name == "remarks") docKI_ns.Remarks.Add(node.InnerXml);
+                                            if (node.Name == "code") namespaceDocerNode.Code = node.InnerXml;
+                                            if (node.Name == "example") namespaceDocerNode.Examples.Add(node.InnerXml);
+                                            if (node.Name == "summary") namespaceDocerNode.Summary = node.InnerXml;
+                                            if (node.Name == "remarks") namespaceDocerNode.Remarks.Add(node.InnerXml);
                                         }
                                     }
                                 }
                                 else
                                 {
                                     // type
-                                    docKI = docerTree.FindDocerNode(typeName, DocerNodeType.Type);
-                                    if (docKI != null)
+                                    typeDocerNode = docerTree.FindDocerNode(typeName, DocerNodeType.Type);
+                                    if (typeDocerNode != null)
                                     {
                                         // Get details
-                                        foreach (XmlNode node in cit)
+                                        foreach (XmlNode node in memberElement)
                                         {
-                                            if (node.Name == "code") docKI.Code = node.InnerXml;
-                                            if (node.Name == "example") docKI.Examples.Add(node.InnerXml);
-                                            if (node.Name == "summary") docKI.Summary = node.InnerXml;
-                                            if (node.Name == "remarks") docKI.Remarks.Add(node.InnerXml);
+                                            if (node.Name == "code") typeDocerNode.Code = node.InnerXml;
+                                            if (node.Name == "example") typeDocerNode.Examples.Add(node.InnerXml);
+                                            if (node.Name == "summary") typeDocerNode.Summary = node.InnerXml;
+                                            if (node.Name == "remarks") typeDocerNode.Remarks.Add(node.InnerXml);
                                         }
                                     }
                                     else
@@ -1284,16 +1284,16 @@ namespace XamlDocer
                             {
                                 // Field
                                 string typeMemberName = name.Replace("F:", "").Replace("System.", "");
-                                TypeMemberDocerNode docKIM = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Field);
-                                if (docKIM != null)
+                                TypeMemberDocerNode memberDocerNode = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Field);
+                                if (memberDocerNode != null)
                                 {
                                     // Get details
-                                    foreach (XmlNode node in cit)
+                                    foreach (XmlNode node in memberElement)
                                     {
-                                        if (node.Name == "code") docKIM.Code = node.InnerXml;
-                                        if (node.Name == "example") docKIM.Examples.Add(node.InnerXml);
-                                        if (node.Name == "remarks") docKIM.Remarks.Add(node.InnerXml);
-                                        if (node.Name == "summary") docKIM.Summary = node.InnerXml;
+                                        if (node.Name == "code") memberDocerNode.Code = node.InnerXml;
+                                        if (node.Name == "example") memberDocerNode.Examples.Add(node.InnerXml);
+                                        if (node.Name == "remarks") memberDocerNode.Remarks.Add(node.InnerXml);
+                                        if (node.Name == "summary") memberDocerNode.Summary = node.InnerXml;
                                     }
                                 }
                                 else
@@ -1308,18 +1308,18 @@ namespace XamlDocer
                             {
                                 // Property
                                 string typeMemberName = name.Replace("P:", "").Replace("System.", "");
-                                TypeMemberDocerNode docKIM = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Property);
-                                if (docKIM != null)
+                                TypeMemberDocerNode memberDocerNode = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Property);
+                                if (memberDocerNode != null)
                                 {
                                     // Get details
-                                    foreach (XmlNode node in cit)
+                                    foreach (XmlNode node in memberElement)
                                     {
-                                        if (node.Name == "code") docKIM.Code = node.InnerXml;
-                                        if (node.Name == "example") docKIM.Examples.Add(node.InnerXml);
-                                        if (node.Name == "exception") docKIM.Exceptions.Add(node.InnerXml);
-                                        if (node.Name == "remarks") docKIM.Remarks.Add(node.InnerXml);
-                                        if (node.Name == "summary") docKIM.Summary = node.InnerXml;
-                                        if (node.Name == "value") docKIM.Value = node.InnerXml;
+                                        if (node.Name == "code") memberDocerNode.Code = node.InnerXml;
+                                        if (node.Name == "example") memberDocerNode.Examples.Add(node.InnerXml);
+                                        if (node.Name == "exception") memberDocerNode.Exceptions.Add(node.InnerXml);
+                                        if (node.Name == "remarks") memberDocerNode.Remarks.Add(node.InnerXml);
+                                        if (node.Name == "summary") memberDocerNode.Summary = node.InnerXml;
+                                        if (node.Name == "value") memberDocerNode.Value = node.InnerXml;
                                     }
                                 }
                                 else
@@ -1335,21 +1335,21 @@ namespace XamlDocer
                                 // Method
                                 string typeMemberName = TypeMemberDocerNode.UnqualifyParameters(name.Replace("M:", "").Replace("System.", ""), true);
                                 typeMemberName = TypeMemberDocerNode.ToDisplayFriendlyName(typeMemberName, true);
-                                TypeMemberDocerNode docKIM = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Method);
-                                if (docKIM != null)
+                                TypeMemberDocerNode memberDocerNode = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Method);
+                                if (memberDocerNode != null)
                                 {
                                     // Get details
-                                    foreach (XmlNode node in cit)
+                                    foreach (XmlNode node in memberElement)
                                     {
-                                        if (node.Name == "code") docKIM.Code = node.InnerXml;
-                                        if (node.Name == "example") docKIM.Examples.Add(node.InnerXml);
-                                        if (node.Name == "exception") docKIM.Exceptions.Add(node.InnerXml);
+                                        if (node.Name == "code") memberDocerNode.Code = node.InnerXml;
+                                        if (node.Name == "example") memberDocerNode.Examples.Add(node.InnerXml);
+                                        if (node.Name == "exception") memberDocerNode.Exceptions.Add(node.InnerXml);
                                         // The parameter name is taken from the first attribute of
                                         // the param element, or "" when it has none.
-                                        if (node.Name == "param") docKIM.Parameters.Add(new StringAssociation(node.Attributes.Count > 0 && node.Attributes[0] != null ? node.Attributes[0].Value : "", node.InnerXml));
-                                        if (node.Name == "remarks") docKIM.Remarks.Add(node.InnerXml);
-                                        if (node.Name == "returns") docKIM.Returns = node.InnerXml;
-                                        if (node.Name == "summary") docKIM.Summary = node.InnerXml;
+                                        if (node.Name == "param") memberDocerNode.Parameters.Add(new StringAssociation(node.Attributes.Count > 0 && node.Attributes[0] != null ? node.Attributes[0].Value : "", node.InnerXml));
+                                        if (node.Name == "remarks") memberDocerNode.Remarks.Add(node.InnerXml);
+                                        if (node.Name == "returns") memberDocerNode.Returns = node.InnerXml;
+                                        if (node.Name == "summary") memberDocerNode.Summary = node.InnerXml;
                                     }
                                 }
                                 else
@@ -1364,18 +1364,18 @@ namespace XamlDocer
                             {
                                 // Event
                                 string typeMemberName = name.Replace("E:", "").Replace("System.", "");
-                                TypeMemberDocerNode docKIM = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Event);
-                                if (docKIM != null)
+                                TypeMemberDocerNode memberDocerNode = docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Event);
+                                if (memberDocerNode != null)
                                 {
                                     // Get details
-                                    foreach (XmlNode node in cit)
+                                    foreach (XmlNode node in memberElement)
                                     {
-                                        if (node.Name == "code") docKIM.Code = node.InnerXml;
-                                        if (node.Name == "example") docKIM.Examples.Add(node.InnerXml);
-                                        if (node.Name == "exception") docKIM.Exceptions.Add(node.InnerXml);
-                                        if (node.Name == "param") docKIM.Parameters.Add(new StringAssociation(node.Attributes.Count > 0 && node.Attributes[0] != null ? node.Attributes[0].Value : "", node.InnerXml));
-                                        if (node.Name == "remarks") docKIM.Remarks.Add(node.InnerXml);
-                                        if (node.Name == "summary") docKIM.Summary = node.InnerXml;
+                                        if (node.Name == "code") memberDocerNode.Code = node.InnerXml;
+                                        if (node.Name == "example") memberDocerNode.Examples.Add(node.InnerXml);
+                                        if (node.Name == "exception") memberDocerNode.Exceptions.Add(node.InnerXml);
+                                        if (node.Name == "param") memberDocerNode.Parameters.Add(new StringAssociation(node.Attributes.Count > 0 && node.Attributes[0] != null ? node.Attributes[0].Value : "", node.InnerXml));
+                                        if (node.Name == "remarks") memberDocerNode.Remarks.Add(node.InnerXml);
+                                        if (node.Name == "summary") memberDocerNode.Summary = node.InnerXml;
                                     }
                                 }
                                 else
