@@ -170,14 +170,14 @@
       if (typeNode == null) return(null); // this could happens with nonpublic node if they are not checked out
       else
       {
-        string typeMemberNode = qualifierParts[qualifierParts.Length-1];
+        string memberName = qualifierParts[qualifierParts.Length-1];
         // Only the member name is normalized, not the parameter list.
         // FindOrCreateTypeMemberDocerNode stores names unchanged, so a lookup matches only if the
         // stored name already has this form.
-        typeMemberNode = typeMemberNode.Replace("System.", "").Replace("System#", "");
+        memberName = memberName.Replace("System.", "").Replace("System#", "");
         // '#' becomes '.' except in constructor names, so "#ctor" stays the key for constructors.
-        if (!typeMemberNode.Contains("#ctor")) typeMemberNode = typeMemberNode.Replace("#", ".");
-        return(typeNode.FindTypeMember(typeMemberNode + (nameParts.Length > 1? nameParts[1] : ""), memberType));
+        if (!memberName.Contains("#ctor")) memberName = memberName.Replace("#", ".");
+        return(typeNode.FindTypeMember(memberName + (nameParts.Length > 1? nameParts[1] : ""), memberType));
       }
       }
       #endregion

@@ -137,8 +137,8 @@
         // "Inner".
         if (memberParameters[index].Contains("+"))
         {
-          string[] plusSwitch = memberParameters[index].Split('+');
-          memberParameters[index] = plusSwitch[plusSwitch.Length-1];
+          string[] nestedTypeParts = memberParameters[index].Split('+');
+          memberParameters[index] = nestedTypeParts[nestedTypeParts.Length-1];
         }
         if (unqualifiedParameters != "") unqualifiedParameters += ", ";
 
