@@ -1126,8 +1126,8 @@ namespace XamlDocer
                                     }
                                 }
                                 // Constructors and methods share MethodMember; this sort runs
-                                // before methods are added, and line 1115 sorts the merged list
-                                // again.
+                                // before methods are added, and the sort after the methods
+                                // pass sorts the merged list again.
                                 docerNodeType.MethodMember.Sort(delegate (TypeMemberDocerNode d1, TypeMemberDocerNode d2) { return d1.Name.CompareTo(d2.Name); });
 
                                 // Note methods
@@ -1276,7 +1276,6 @@ namespace XamlDocer
                                         if (!string.IsNullOrEmpty(Output)) Output += "\nUnable to find type '" + typeName + "'.";
                                         else Output = "Unable to find type '" + typeName + "'.";
                                         Console.WriteLine("Unable to find type '" + typeName + "'.");
-                                        docerTree.FindDocerNode(typeName, DocerNodeType.Type);
                                     }
                                 }
                             }
@@ -1301,7 +1300,6 @@ namespace XamlDocer
                                     if (!string.IsNullOrEmpty(Output)) Output += "\nUnable to find field '" + typeMemberName + "'.";
                                     else Output = "Unable to find field '" + typeMemberName + "'.";
                                     Console.WriteLine("Unable to find field '" + typeMemberName + "'.");
-                                    docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Field);
                                 }
                             }
                             else if (name.StartsWith("P:"))
@@ -1327,7 +1325,6 @@ namespace XamlDocer
                                     if (!string.IsNullOrEmpty(Output)) Output += "\nUnable to find property '" + typeMemberName + "'.";
                                     else Output = "Unable to find property '" + typeMemberName + "'.";
                                     Console.WriteLine("Unable to find property '" + typeMemberName + "'.");
-                                    docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Property);
                                 }
                             }
                             else if (name.StartsWith("M:"))
@@ -1357,7 +1354,6 @@ namespace XamlDocer
                                     if (!string.IsNullOrEmpty(Output)) Output += "\nUnable to find method '" + typeMemberName + "'.";
                                     else Output = "Unable to find method '" + typeMemberName + "'.";
                                     Console.WriteLine("Unable to find method '" + typeMemberName + "'.");
-                                    docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Method);
                                 }
                             }
                             else if (name.StartsWith("E:"))
@@ -1383,7 +1379,6 @@ namespace XamlDocer
                                     if (!string.IsNullOrEmpty(Output)) Output += "\nUnable to find event '" + typeMemberName + "'.";
                                     else Output = "Unable to find event '" + typeMemberName + "'.";
                                     Console.WriteLine("Unable to find event '" + typeMemberName + "'.");
-                                    docerTree.FindTypeMemberDocerNode(typeMemberName, TypeMemberDocerNodeType.Event);
                                 }
                             }
                             else
@@ -1878,7 +1873,6 @@ namespace XamlDocer
                                 if (node.IsAbstract == true && node.IsInterface == false) typeImg += "<img title=\"abstractImg\" id=\"abstractImg\" alt=\"[A]\" src=\"../images/abstract.gif\" border=\"0\"></img> ";
                                 if (node.IsStatic == true) typeImg += "<img title=\"staticImg\" id=\"staticImg\" alt=\"[S]\" src=\"../images/static.gif\" border=\"0\"></img> ";
                                 string typeName = "Type";
-                                typeName = "";
                                 if (node.IsStruct == true)
                                 {
                                     typeName = "Structure ";
